@@ -1,0 +1,239 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using System;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi;
+using UnityEngine.SceneManagement;
+using SmartLocalization;
+
+public class GameMechanicAudio : MonoBehaviour
+{
+
+    private int level;
+    private string audioPath;
+    public string championName;
+    public int index;
+    public int letterIndex;
+    private int numberOfLetters;
+    public string finalInputText;
+    private char[] championCharArray;
+    private char[] shuffledChampionArray;
+    private GameObject[] championLetter;
+    public GameObject audioButton;
+    public AudioSource audioS;
+    public Text lvlText;
+    public GameObject winPanel;
+    public GameObject congratsText;
+    public Text championText;
+    public GameObject nextButton;
+    public GameObject letterPlaceholderPrefab;
+    public GameObject wordPlaceholderPrefab;
+    public GridLayoutGroup wordGroup;
+    public GridLayoutGroup letterGroup;
+    private int taggedItems;
+    private GameObject hintLetter1;
+    private GameObject hintButton;
+    private GameObject gameManager;
+    private GameManager gameManagerScript;
+    private GameObject jsonGO;
+    private JsonParse jsonScript;
+
+    //Textos
+    public string correct;
+    public string nextButtonText;
+    public string menuButton;
+    public string finalChampion;
+    public string finishQuote;
+    public Text correctText;
+    public Text nextText;
+    public Text menuText;
+    public Text finalChampionText;
+    public Text finishQuoteText;
+
+    public Text plusDiamondText;
+
+    private Admob admobScript;
+
+    private void Start()
+    {
+
+        jsonGO = GameObject.Find("JSONHelper");
+        jsonScript = jsonGO.GetComponent<JsonParse>();
+        gameManager = GameObject.Find("GameManager");
+        admobScript = gameManager.GetComponent<Admob>();
+        gameManagerScript = gameManager.GetComponent<GameManager>();
+        gameManagerScript.CargarDatosAudio();
+        if(gameManagerScript.partidasJugadasAudio == 5)
+        {
+            admobScript.showInterstitial();
+            gameManagerScript.partidasJugadasAudio = 0;
+        }
+        championName = gameManagerScript.audioCurrentChampion;
+        level = gameManagerScript.audioCurrentLevel;
+        audioPath = gameManagerScript.currentAudio;
+        numberOfLetters = championName.Length;
+        
+        
+        championCharArray = championName.ToCharArray();
+        shuffledChampionArray = shuffle((char[])championCharArray.Clone());
+        lvlText.text = level.ToString();
+        championText.text = "The champion was " + championName + ".";
+        audioButton = GameObject.Find("AudioButton");
+        audioS = audioButton.GetComponent<AudioSource>();
+        audioS.clip = (AudioClip)Resources.Load(audioPath, typeof(AudioClip));
+        hintButton = GameObject.Find("HintButton");
+        gameManagerScript.CargarIdioma();
+        RefreshLanguage();
+        GeneratePlaceholders();
+        GenerateChampionLetter();
+        GenerateRandomLetter();
+        for (int i = 0; i <= 13; i++)
+        {
+            int siblingIndex = UnityEngine.Random.Range(0, 13);
+            letterGroup.transform.GetChild(i).SetSiblingIndex(siblingIndex);
+
+        }
+        index = wordGroup.transform.childCount;
+        hintLetter1 = GameObject.Find(championCharArray[0].ToString()).transform.GetChild(0).gameObject;
+
+    }
+    public void GeneratePlaceholders()
+    {
+        for (int i = 0; i < numberOfLetters; i++) //Genera los espacios vacios en el word area dependiendo del largo del nombre
+        {
+            GameObject go = Instantiate(wordPlaceholderPrefab);
+            go.transform.SetParent(wordGroup.transform);
+            go.transform.localScale = Vector2.one;
+            go.transform.name = i.ToString();
+
+        }
+    }
+    private void GenerateRandomLetter() //Genera las letras que no son parte del nombre del campeon
+    {
+        int extraLetters = 13 - numberOfLetters;
+        for (int i = 0; i <= extraLetters; i++)
+        {
+            char randomChar = (char)UnityEngine.Random.Range(65, 65 + 26);
+            string text = randomChar.ToString();
+            GameObject go = Instantiate(letterPlaceholderPrefab);
+            go.transform.SetParent(letterGroup.transform);
+            go.transform.localScale = Vector2.one;
+            go.tag = "RandomLetter";
+            Text btnText = go.transform.transform.GetChild(0).GetChild(0).GetComponent<Text>();
+            btnText.text = text;
+        }
+    }
+    private void GenerateChampionLetter() //Genera todas las letras del campeon como botones
+    {
+        for (int i = 0; i < numberOfLetters; i++)
+        {
+            char letter = shuffledChampionArray[i];
+            string text = letter.ToString();
+            GameObject go = Instantiate(letterPlaceholderPrefab);
+            go.transform.SetParent(letterGroup.transform);
+            go.transform.localScale = Vector2.one;
+            go.tag = "ChampionLetter";
+            go.name = letter.ToString();
+            Text goText = go.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>();
+            goText.text = text;
+        }
+
+    }
+    public void RevisarNombre()
+    {
+        if (championName == finalInputText)
+        {
+            winPanel.SetActive(true);
+            if (level == gameManagerScript.audioLevelReached)
+            {
+                gameManagerScript.audioLevelReached++;
+                gameManagerScript.diamonds++;
+                gameManagerScript.GuardarDiamantes();
+            }
+            else
+            {
+                plusDiamondText.text = "You already have played this level.";
+            }
+            
+            gameManagerScript.GuardarDatosAudio();
+            if (gameManagerScript.audioCurrentLevel == 68) //Consigue logro 68
+            {
+                Social.ReportProgress("ACHIEVEMENT_ID_AUDIO_68", 100.0, (bool success) => { }); 
+            }
+            if (gameManagerScript.audioCurrentLevel == 134 && gameManagerScript.audioLevelReached > 134) //Consigue logro 134
+            {
+                Social.ReportProgress("ACHIEVEMENT_ID_AUDIO_134", 100.0, (bool success) => { });
+                nextButton.SetActive(false);
+                congratsText.SetActive(true);
+                gameManagerScript.RevisarLogros();
+                Debug.Log(gameManagerScript.audioLevelReached);
+            }
+            
+            Social.ReportScore(gameManagerScript.audioLevelReached, "LEADERBOARD_ID_AUDIO", (bool success) => { }); //Reporta el score
+
+        }
+    }
+    
+    public void CargarSiguienteNivel()
+    {
+        gameManagerScript.partidasJugadasAudio++;
+        jsonScript.Parse(level); //Se le entrega el nivel que ya paso, por lo que se cargara el siguiente
+    }
+    
+
+    private char[] shuffle(char[] charArray) //Revuelve las letras usadas, solo con propositos esteticos
+    {
+        char[] cloneArray = new char[charArray.Length];
+        int randomIndex;
+        System.Random randomizer = new System.Random();
+
+        for (int i = charArray.Length; i >= 1; i--)
+        {
+            randomIndex = randomizer.Next(1, i+1) - 1;
+            cloneArray[i-1] = charArray[randomIndex];
+            charArray[randomIndex] = charArray[i-1];
+        }
+        return cloneArray;
+
+    }
+    public void ShowLetter()
+    {
+        PosicionarPista(hintLetter1);
+    }
+    public void RefreshLanguage()
+    {
+        nextText.text = LanguageManager.Instance.GetTextValue(nextButtonText);
+        menuText.text = LanguageManager.Instance.GetTextValue(menuButton);
+        finalChampionText.text = LanguageManager.Instance.GetTextValue(finalChampion) + championName;
+        finishQuoteText.text = LanguageManager.Instance.GetTextValue(finishQuote);
+        correctText.text = LanguageManager.Instance.GetTextValue(correct);
+    }
+    public void PosicionarPista(GameObject hint)
+    {
+        Transform p = null;
+        GameObject[] placedLetters = GameObject.FindGameObjectsWithTag("PlacedLetter");
+        hint.gameObject.transform.tag = "PlacedLetter";
+        hint.gameObject.transform.SetParent(wordGroup.transform);
+        hint.gameObject.transform.SetSiblingIndex(0);
+
+        if (placedLetters.Length == championName.Length) //Si se llenaron todos los espacios, se tienen que mover las letras para hacer espacio a la pista, y la ultima letra del campeon se tiene que borrar.
+        {
+            index = placedLetters.Length - 1;
+            p = wordGroup.transform.GetChild(index).GetComponent<LetterButton>().parent;
+            wordGroup.transform.GetChild(index).position = p.position;
+            wordGroup.transform.GetChild(index).tag = "Untagged";
+            wordGroup.transform.GetChild(index).transform.SetParent(p);
+        }
+        else if(placedLetters.Length < championName.Length) //Si quedo un lugar faltando, se le borra el siguiente espacio.
+        {
+            wordGroup.transform.GetChild(index).gameObject.SetActive(false);
+        }
+
+        hint.gameObject.GetComponent<Button>().enabled = false;
+        hint.gameObject.GetComponent<Image>().color = new Color32(177, 255, 82, 255);
+        hintButton.gameObject.GetComponent<Image>().color = new Color32(158, 158, 158, 163);
+        hintButton.gameObject.GetComponent<Button>().interactable = false;
+    }
+
+}

@@ -85,6 +85,8 @@ public class JsonParse : MonoBehaviour
     public string pathImageEN;
     public string pathImageES;
     public string pathImageFR;
+    public string pathTriviaEN;
+    public string pathTriviaES;
 
     public string jsonStringEN;
     public string jsonStringES;
@@ -134,6 +136,8 @@ public class JsonParse : MonoBehaviour
         pathImageEN = Application.streamingAssetsPath + "/imageChampionsEN.json"; // -> Path archivo json de imagen modo ingles
         pathImageES = Application.streamingAssetsPath + "/imageChampionsES.json"; // -> Path archivo json de imagen modo español
         pathImageFR = Application.streamingAssetsPath + "/imageChampionsFR.json";
+        pathTriviaEN = Application.streamingAssetsPath + "/triviaEN.json"; // -> Path archivo json de trivia en ingles
+        pathTriviaES = Application.streamingAssetsPath + "/triviaES.json";
 
         //Creo los JSON. Si es HTML5 o WebGL tengo que leerlos como WWW
         if (Application.platform == RuntimePlatform.WebGLPlayer)
@@ -146,6 +150,8 @@ public class JsonParse : MonoBehaviour
             WWW imageFileEN = new WWW(pathImageEN);
             WWW imageFileES = new WWW(pathImageES);
             WWW imageFileFR = new WWW(pathImageFR);
+            WWW triviaFileEN = new WWW(pathTriviaEN);
+            WWW triviaFileES = new WWW(pathTriviaES);
             while (!audioFileEN.isDone) { } // -> Me aseguro que se lea todo el archivo
             while (!audioFileES.isDone) { }
             while (!audioFileESP.isDone) { }
@@ -154,6 +160,8 @@ public class JsonParse : MonoBehaviour
             while (!imageFileEN.isDone) { }
             while (!imageFileES.isDone) { }
             while (!imageFileFR.isDone) { }
+            while (!triviaFileEN.isDone) { }
+            while (!triviaFileES.isDone) { }
 
             jsonStringEN = audioFileEN.text;    // -> Guardo el contenido del documento en un string
             jsonStringES = audioFileES.text;
@@ -163,6 +171,8 @@ public class JsonParse : MonoBehaviour
             jsonStringImageEN = imageFileEN.text;
             jsonStringImageES = imageFileES.text;
             jsonStringImageFR = imageFileFR.text;
+            jsonStringTriviaEN = triviaFileEN.text;
+            jsonStringTriviaES = triviaFileES.text;
         }
         else //Si no es WebGL utilizo la forma tradicional.
         {
@@ -174,6 +184,8 @@ public class JsonParse : MonoBehaviour
             jsonStringImageEN = File.ReadAllText(pathImageEN);
             jsonStringImageES = File.ReadAllText(pathImageES);
             jsonStringImageFR = File.ReadAllText(pathImageFR);
+            jsonStringTriviaEN = File.ReadAllText(pathTriviaEN);
+            jsonStringTriviaES = File.ReadAllText(pathTriviaES);
 
 
         }

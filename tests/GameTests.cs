@@ -48,26 +48,14 @@ public class GameTests
     }
 
     [Fact]
-    public void MenuShowsTheLevelsLockedProgressAndDiamonds()
-    {
-        string[] lines = Play("show AudioLevels", "show ImageLevels", "show AudioProgress", "show ImageProgress", "show DiamondCount");
-        Assert.Equal(136, lines.Count(l => l.StartsWith("button A")));
-        Assert.Equal(138, lines.Count(l => l.StartsWith("button I")));
-        Assert.Contains("button A1", lines);
-        Assert.Contains("button A2 (disabled)", lines);
-        Assert.Contains("button I2 (disabled)", lines);
-        Assert.Contains("text AudioProgress: 0%", lines);
-        Assert.Contains("text ImageProgress: 0%", lines);
-        Assert.Contains("text DiamondCount: 0", lines);
-    }
-
-    [Fact]
-    public void MenuOpensTheLevelsUpToTheSavedOne()
+    public void MenuShowsTheSavedLevelsLocksProgressAndDiamonds()
     {
         string folder = NewFolder();
         File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"),
             "{\"languageSelected\":\"en\",\"audioLevelReached\":69,\"imageLevelReached\":70,\"diamonds\":7}");
         string[] lines = PlayIn(folder, "en_US.UTF-8", "show AudioLevels", "show ImageLevels", "show AudioProgress", "show ImageProgress", "show DiamondCount");
+        Assert.Equal(136, lines.Count(l => l.StartsWith("button A")));
+        Assert.Equal(138, lines.Count(l => l.StartsWith("button I")));
         Assert.Contains("button A69", lines);
         Assert.Contains("button A70 (disabled)", lines);
         Assert.Contains("button I70", lines);

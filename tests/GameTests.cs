@@ -116,9 +116,9 @@ public class GameTests
     {
         Assert.DoesNotContain("text Correct: Correct!", Play("click A1", Spell("NANIE"), "show WinPanel"));
 
-        string[] lines = Play("click A1", "click A", "click WordPanel", "show WordPanel", "show LetterPanel");
+        string[] lines = Play("click A1", "click A", "click WordPanel", "show WordPanel");
         Assert.Equal(5, lines.Count(l => l.EndsWith(": _")));
-        Assert.Equal(14, lines.Count(l => l == "button LetterButton"));
+        Assert.DoesNotContain("button LetterButton", lines);
     }
 
     [Fact]

@@ -296,7 +296,8 @@ namespace UnityEngine
         private static void Call(MonoBehaviour b, string method)
         {
             MethodInfo m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m != null) m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null);
+            // Un Start que devuelve IEnumerator corre como corrutina
+            if (m != null && m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null) is IEnumerator steps) StartCoroutine(b, steps);
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.IO;
+using System.Collections;
 
 
 public static class JSONHelper
@@ -119,7 +120,7 @@ public class JsonParse : MonoBehaviour
         }
     }
 
-    void Start()
+    IEnumerator Start()
     {
         Social.ReportProgress("ACHIEVEMENT_ID_PLACEHOLDER", 100.0, (bool success) => {
 
@@ -152,16 +153,16 @@ public class JsonParse : MonoBehaviour
             WWW imageFileFR = new WWW(pathImageFR);
             WWW triviaFileEN = new WWW(pathTriviaEN);
             WWW triviaFileES = new WWW(pathTriviaES);
-            while (!audioFileEN.isDone) { } // -> Me aseguro que se lea todo el archivo
-            while (!audioFileES.isDone) { }
-            while (!audioFileESP.isDone) { }
-            while (!audioFilePT.isDone) { }
-            while (!audioFileFR.isDone) { }
-            while (!imageFileEN.isDone) { }
-            while (!imageFileES.isDone) { }
-            while (!imageFileFR.isDone) { }
-            while (!triviaFileEN.isDone) { }
-            while (!triviaFileES.isDone) { }
+            while (!audioFileEN.isDone) { yield return null; } // -> Me aseguro que se lea todo el archivo
+            while (!audioFileES.isDone) { yield return null; }
+            while (!audioFileESP.isDone) { yield return null; }
+            while (!audioFilePT.isDone) { yield return null; }
+            while (!audioFileFR.isDone) { yield return null; }
+            while (!imageFileEN.isDone) { yield return null; }
+            while (!imageFileES.isDone) { yield return null; }
+            while (!imageFileFR.isDone) { yield return null; }
+            while (!triviaFileEN.isDone) { yield return null; }
+            while (!triviaFileES.isDone) { yield return null; }
 
             jsonStringEN = audioFileEN.text;    // -> Guardo el contenido del documento en un string
             jsonStringES = audioFileES.text;

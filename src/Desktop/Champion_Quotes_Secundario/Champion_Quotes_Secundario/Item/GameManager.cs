@@ -141,7 +141,7 @@ public class GameManager : MonoBehaviour
         triviaAlternatives[1] = PlayerPrefs.GetString("secondQuestion");
         triviaAlternatives[2] = PlayerPrefs.GetString("thirdQuestion");
         triviaAlternatives[3] = PlayerPrefs.GetString("fourthQuestion");
-        recordTrivia = PlayerPrefs.GetInt("recordTrivia");
+        recordTrivia = PlayerPrefs.GetInt("record");
         triviaImage = PlayerPrefs.GetString("triviaImage");
     }
     public void CargarIdioma()
@@ -185,7 +185,7 @@ public class GameManager : MonoBehaviour
     }
     public void RevisarLogros()
     {
-        if(imageLevelReached == 135 && audioLevelReached == 135) 
+        if(imageLevelReached > 136 && audioLevelReached > 134) 
         {
             Social.ReportProgress("ACHIEVEMENT_ID_ALL_LEVELS",100.0,(bool success) => { });
         }

@@ -12,9 +12,9 @@ public static class JSONHelper
         Wrapper<T> wrapper = JsonUtility.FromJson<Wrapper<T>>(json);
         return wrapper.Items;
     }
-    public static T[] FromJsonXD<T>(string json)
+    public static T[] FromJsonQuestions<T>(string json)
     {
-        WrapperXD<T> wrapper = JsonUtility.FromJson<WrapperXD<T>>(json);
+        QuestionsWrapper<T> wrapper = JsonUtility.FromJson<QuestionsWrapper<T>>(json);
         return wrapper.Questions;
     }
 
@@ -40,7 +40,7 @@ public static class JSONHelper
     }
 
     [System.Serializable]
-    private class WrapperXD<T>
+    private class QuestionsWrapper<T>
     {
         public T[] Questions;
     }

@@ -166,8 +166,7 @@ public class GameManager : MonoBehaviour
         if (systemLanguageCultureInfo != null) //Busca el lenguaje del sistema, si esta en la lista de soportado, genera la cultura correspondiente
         {
             LanguageManager.Instance.ChangeLanguage(systemLanguageCultureInfo);
-            System.Object language = LanguageManager.Instance.GetSupportedSystemLanguageCode();
-            PlayerPrefs.SetString("languageSelected", language.ToString());
+            PlayerPrefs.SetString("languageSelected", LanguageManager.Instance.GetSupportedSystemLanguageCode());
             GuardarIdioma();
             localeScript.Refresh();
         }
